@@ -29,6 +29,7 @@ public class ScoreManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        score = 0; // a new round starts from 0
         scoreText.enabled = false;
         timeText.enabled = false;
         // Play starts paused, and Resume is what starts time; since WaitForSeconds uses scaled

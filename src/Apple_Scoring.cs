@@ -54,8 +54,7 @@ public class Apple_Scoring : MonoBehaviour
      {
         appleNoise.Play();
         // scoring is indexed by stage and needs one entry per entry in stateTimes.
-        int points = scoring[state];
-        ScoreManager.score += points;
+        ScoreManager.score += scoring[state];
         Destroy(this.gameObject);
      }
 }
